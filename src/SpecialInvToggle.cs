@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Holds no code of its own.
+/// </summary>
+[Serializable]
+public class SpecialInvToggle : MonoBehaviour
+{
+	public SpecialInvToggle()
+	{
+	}
+}
