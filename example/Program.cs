@@ -1,0 +1,53 @@
+// The start: loads the title/menu scene, runs the title, taps Options, Return and Play, and prints
+// what the GUI drew and what the engine logged as it goes.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Program
+{
+	static int logged;
+	static string shown = "";
+
+	public static void Main()
+	{
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "adventure-save");
+		Directory.CreateDirectory(Application.persistentDataPath);
+		Console.WriteLine("Options file: " + Path.Combine(Application.persistentDataPath, "SavedGame.txt"));
+		MenuScene.Load();
+		Play("title", 3.5f);
+		Tap("Options", MenuScene.Button("ButtonOptions"));
+		Tap("Return", MenuScene.OnScreen(MenuScene.optionsCamera, GameObject.Find("Return").transform.position));
+		Play("options closed", 1);
+		Tap("Play", MenuScene.Button("ButtonPlay"));
+		Play("loading", 6);
+	}
+
+	static void Tap(string what, Vector2 at)
+	{
+		Console.WriteLine("-- tap " + what + " at " + at);
+		Engine.Tap(at);
+		Report();
+		Play(what, 0.5f);
+	}
+
+	static void Play(string what, float seconds)
+	{
+		Console.WriteLine("-- " + what + ": " + seconds + " s");
+		for (var end = Time.time + seconds; Time.time < end - 1e-4f;)
+		{
+			Engine.Step();
+			Report();
+		}
+	}
+
+	static void Report()
+	{
+		foreach (var line in Engine.log.Skip(logged)) Console.WriteLine(Time.time.ToString("F2") + " log: " + line.Split('\n')[0]);
+		logged = Engine.log.Count;
+		var gui = string.Join(" | ", GUI.drawn);
+		if (gui != shown) Console.WriteLine(Time.time.ToString("F2") + " GUI: " + (gui.Length > 0 ? gui : "(nothing)"));
+		shown = gui;
+	}
+}

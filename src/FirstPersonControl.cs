@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FirstPersonControl : MonoBehaviour
+{
+	[System.NonSerialized] public static float rotationMultiplier;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class InvXGUI : MonoBehaviour
+{
+	[System.NonSerialized] public static bool iGUIxShowing;
+}

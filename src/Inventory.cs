@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Inventory : MonoBehaviour
+{
+	[System.NonSerialized] public static bool inventoryToggled;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Joystick : MonoBehaviour
+{
+	[System.NonSerialized] public static bool isThereAFingerOnJoystick;
+}

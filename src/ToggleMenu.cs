@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ToggleMenu : MonoBehaviour
+{
+	[System.NonSerialized] public static bool paused;
+}

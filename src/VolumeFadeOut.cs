@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class VolumeFadeOut : MonoBehaviour
+{
+	[System.NonSerialized] public static bool fadeOutMusic;
+}
