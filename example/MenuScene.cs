@@ -35,6 +35,10 @@ public static class MenuScene
 		camera = Make("Camera", Vector3.zero);
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraFade>();
+		var music = Make("Music", Vector3.zero);
+		music.AddComponent<AudioSource>();
+		music.AddComponent<VolumeFadeOut>();
 		Make("LoadingCamera", Vector3.zero).AddComponent<Camera>().enabled = false;
 
 		// The options panel lies in front of its own camera, away from the title.

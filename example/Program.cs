@@ -46,7 +46,9 @@ public static class Program
 	{
 		foreach (var line in Engine.log.Skip(logged)) Console.WriteLine(Time.time.ToString("F2") + " log: " + line.Split('\n')[0]);
 		logged = Engine.log.Count;
-		var gui = string.Join(" | ", GUI.drawn);
+		var texts = GUI.drawn.Select(t => t.Length > 0 ? t : "(black screen)").ToList();
+		if (MenuScene.loadLevel && MenuScene.loadLevel.guiText.text.Length > 0) texts.Add(MenuScene.loadLevel.guiText.text);
+		var gui = string.Join(" | ", texts);
 		if (gui != shown) Console.WriteLine(Time.time.ToString("F2") + " GUI: " + (gui.Length > 0 ? gui : "(nothing)"));
 		shown = gui;
 	}

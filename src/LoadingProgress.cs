@@ -14,6 +14,8 @@ public class LoadingProgress : MonoBehaviour
 	
 	void Awake()
 	{
+		// Every level has this object, so a new level starts with the load flag cleared.
+		loadIsStarting = false;
 		loadingCamera = GameObject.Find("LoadingCamera");
 		mainCamera = GameObject.Find("Camera");
 	}
@@ -25,6 +27,13 @@ public class LoadingProgress : MonoBehaviour
 			fProgress = (int)(asyncProgess.progress * 100);
 			guiText.text = "Loading "+fProgress+"%";
 		}
+	}
+
+	// The same load, with loadIsStarting set from the request on.
+	IEnumerator LoadLevelA(string levelName)
+	{
+		loadIsStarting = true;
+		return LoadLevelMenu(levelName);
 	}
 
 	IEnumerator LoadLevelMenu(string levelName)

@@ -46,16 +46,19 @@ public static class LevelSerializer
 		PlayerPrefs.SetString(Key, string.Join("\n", SavedGames.SelectMany(p => p.Value.Select(s => p.Key + "\t" + s.Data))));
 	}
 
-	// The level loads at the end of the frame; its objects start with IsDeserializing set, and
-	// at the end of that first frame they are sent OnDeserialized and the flag clears.
+	// The level loads at the end of the frame and its objects start with IsDeserializing set. At
+	// the end of that first frame the objects are restored as the level was saved (as built, on
+	// or off), sent OnDeserialized, and the flag clears.
 	public static void LoadSavedLevel(string data)
 	{
 		IsDeserializing = true;
 		Engine.Later(0, () =>
 		{
 			Engine.LoadLevel(data);
+			var saved = Engine.objects.ToDictionary(o => o, o => o.activeSelf);
 			Engine.Later(0, () =>
 			{
+				foreach (var pair in saved.Where(p => p.Key)) pair.Key.SetActive(pair.Value);
 				foreach (var go in Engine.objects.Where(o => o.activeInHierarchy).ToList())
 					Engine.Send(go, "OnDeserialized", false, null, false);
 				IsDeserializing = false;

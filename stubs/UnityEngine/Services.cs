@@ -79,22 +79,21 @@ namespace UnityEngine
 	public sealed class AsyncOperation : YieldInstruction
 	{
 		internal string level;
-		bool allowedLastFrame;
+		int framesAllowed;
 		public bool isDone { get; private set; }
 		public bool allowSceneActivation { get; set; } = true;
 		// Unity holds progress at 0.9 until the scene activates.
 		public float progress { get { return isDone ? 1 : 0.9f; } }
 
-		// The scene activates at the end of the second frame that allows it.
+		// The scene activates at the end of the third frame that allows it.
 		internal void Tick()
 		{
-			if (allowedLastFrame)
+			if (allowSceneActivation && ++framesAllowed == 3)
 			{
 				isDone = true;
 				Engine.LoadLevel(level);
 				return;
 			}
-			allowedLastFrame = allowSceneActivation;
 			Engine.Later(0, Tick);
 		}
 	}
