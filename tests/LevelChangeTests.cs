@@ -60,7 +60,7 @@ public class LevelChangeTests
 		Engine.Tap(MenuScene.Button("ButtonPlay"));
 		Scene.Until(() => Application.loadedLevelName == "Graveyard" && !LevelSerializer.IsDeserializing);
 		Engine.Run(5);
-		Assert.DoesNotContain(Engine.errors, e => !e.Contains("ResetJoystick"));
+		Assert.Empty(Engine.errors);
 		Assert.True(camera.camera.enabled);
 		Assert.False(CameraMatch.miscStopTouches);
 		Assert.False(Conversation.theresAConvoOn);

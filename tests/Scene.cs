@@ -56,14 +56,14 @@ static class Scene
 		var player = Make("Player", new Vector3(0, -20, -20));
 		player.tag = "Player";
 		player.AddComponent<Collider>();
-		Gui("iMenu", 0.05f, 0.9f);
-		Gui("iGUI", 0.95f, 0.9f);
+		Gui("iMenu", 0.05f, 0.9f).guiTexture.enabled = true;
+		Gui("iGUI", 0.95f, 0.9f).guiTexture.enabled = true;
 		Gui("iGUIx", 0.95f, 0.75f);
 		Gui("iInvX", 0.8f, 0.9f);
 		Gui("iSkipDialog", 0.9f, 0.1f);
 		Gui("iGUIQuestion1", 0.5f, 0.2f);
 		Gui("iGUIQuestion2", 0.5f, 0.4f);
-		Gui("iGUIXConvo", 0.95f, 0.5f);
+		Gui("iGUIXConvo", 0.95f, 0.5f).AddComponent<ConvoExit>();
 		Gui("PuzzleZoomGUIx", 0.05f, 0.1f).AddComponent<PuzzleZoomQuit>();
 		var joysticks = Make("Dual Joysticks", Vector3.zero);
 		foreach (var side in new[] { "LeftJoystick", "RightJoystick" })
