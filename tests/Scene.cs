@@ -22,6 +22,7 @@ static class Scene
 		for (var i = 0; i < statics.Length; i++) statics[i].SetValue(null, initial[i]);
 		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 		LevelSerializer.SavedGames.Clear();
+		Inventory.items.Clear();
 		LevelSerializer.IsDeserializing = false;
 	}
 
@@ -53,6 +54,10 @@ static class Scene
 		cam.AddComponent<AudioSource>();
 		cam.AddComponent<CameraFade>();
 		cam.AddComponent<CameraMatch>();
+		cam.AddComponent<GetItem>();
+		var inventory = Make("InventoryCamera", new Vector3(200, 0, 0), typeof(Camera), typeof(Inventory), typeof(ItemSelect));
+		inventory.camera.enabled = false;
+		inventory.GetComponent<ItemSelect>().cameraInventory = inventory.camera;
 		var player = Make("Player", new Vector3(0, -20, -20));
 		player.tag = "Player";
 		player.AddComponent<Collider>();

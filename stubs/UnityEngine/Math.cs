@@ -152,6 +152,7 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
+		public static float Max(float a, float b) { return a > b ? a : b; }
 
 		// Lerps the shortest way round, for angles in degrees.
 		public static float LerpAngle(float a, float b, float t)
