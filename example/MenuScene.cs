@@ -30,7 +30,7 @@ public static class MenuScene
 		return go;
 	}
 
-	static void Build()
+	public static void Build()
 	{
 		camera = Make("Camera", Vector3.zero);
 		camera.tag = "MainCamera";
@@ -60,6 +60,7 @@ public static class MenuScene
 		{
 			var b = Make(names[i], new Vector3(0.5f, 0.7f - i * 0.15f, 0), buttons);
 			b.AddComponent<GUITexture>().pixelInset = new Rect(-100, -30, 200, 60);
+			if (i == 1) b.AddComponent<Achievements>();
 			var menu = b.AddComponent<Menu>();
 			menu.cam = camera;
 			menu.optBlock = optBlock;
@@ -83,6 +84,16 @@ public static class MenuScene
 		opening.twitter = Make("twitter", Vector3.zero, null, false);
 		opening.facebook.AddComponent<Animation>();
 		opening.twitter.AddComponent<Animation>();
+		// The achievements and the bat easter egg: a tap on the Egg makes the bat fly.
+		Make("Achievements", Vector3.zero).AddComponent<Achievements>().batAchievementId = "BatTouch";
+		Box("Egg", new Vector3(3, -1.5f, 6), Vector3.one).tag = "Egg";
+		var bat = Make("Bat", new Vector3(3, 1, 6));
+		bat.AddComponent<Animator>();
+		bat.AddComponent<AudioSource>();
+		var wings = Make("BatWings", new Vector3(3, 1, 6));
+		wings.AddComponent<Animator>();
+		wings.AddComponent<Animation>();
+		bat.AddComponent<BatEasterEgg>().bat = wings;
 		title.AddComponent<Settings>();
 		title.AddComponent<QuitOnBack>();
 	}

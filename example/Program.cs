@@ -1,5 +1,5 @@
-// The start: loads the title/menu scene, runs the title, taps Options, Return and Play, and prints
-// what the GUI drew and what the engine logged as it goes.
+// The start: loads the title/menu scene, runs the title, taps Options, Return, Achievements,
+// the bat's Egg and Play, and prints what the GUI drew and what the engine logged as it goes.
 using System;
 using System.IO;
 using System.Linq;
@@ -20,6 +20,8 @@ public static class Program
 		Tap("Options", MenuScene.Button("ButtonOptions"));
 		Tap("Return", MenuScene.OnScreen(MenuScene.optionsCamera, GameObject.Find("Return").transform.position));
 		Play("options closed", 1);
+		Tap("Achievements", MenuScene.Button("ButtonAchievements"));
+		Tap("Egg", MenuScene.OnScreen(MenuScene.camera, GameObject.Find("Egg").transform.position));
 		Tap("Play", MenuScene.Button("ButtonPlay"));
 		Play("loading", 6);
 	}

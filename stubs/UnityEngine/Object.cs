@@ -72,8 +72,7 @@ namespace UnityEngine
 		public void SetActiveRecursively(bool state)
 		{
 			active = state;
-			foreach (var child in Engine.objects.Where(o => o.transform.parent == transform).ToList())
-				child.SetActiveRecursively(state);
+			foreach (var child in Children()) child.SetActiveRecursively(state);
 			Engine.ActiveChanged();
 		}
 
@@ -111,10 +110,11 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
+		List<GameObject> Children() { return Engine.objects.Where(o => ReferenceEquals(o.transform.parent, transform)).ToList(); }
+
 		internal override void DestroyNow()
 		{
-			foreach (var child in Engine.objects.Where(o => o.transform.parent == transform).ToList())
-				child.DestroyNow();
+			foreach (var child in Children()) child.DestroyNow();
 			destroyed = true;
 			foreach (var c in components) c.destroyed = true;
 			Engine.objects.Remove(this);
