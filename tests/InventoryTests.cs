@@ -129,6 +129,17 @@ public class InventoryTests
 		Assert.True(GameObject.Find("Camera").camera.enabled);
 		Engine.Run(0.2f);
 		Assert.False(Inventory.inventoryToggled);
+
+		Engine.levels["Garage"] = () =>
+		{
+			Scene.Hud();
+			Item("Rope");
+			Item("Crowbar");
+		};
+		Engine.LoadLevel("Garage");
+		Engine.Step();
+		Assert.True(GameObject.Find("Crowbar_Inv").transform.position == new Vector3(198.5f, 1, 4));
+		Assert.True(GameObject.Find("Rope_Inv").transform.position == new Vector3(199.5f, 1, 4));
 	}
 
 	[Fact]
