@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
-		static List<Tuple<double, Action>> timers = new List<Tuple<double, Action>>();
+		static readonly List<Tuple<double, Action>> timers = new List<Tuple<double, Action>>();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		static int building;
 		internal static int frame;
@@ -83,7 +83,7 @@ namespace UnityEngine
 			GUI.drawn.Clear();
 			foreach (var b in Live()) Call(b, "OnGUI");
 			var due = timers.Where(t => t.Item1 <= time + 1e-5).ToList();
-			timers = timers.Except(due).ToList();
+			timers.RemoveAll(t => t.Item1 <= time + 1e-5);
 			foreach (var t in due) Run(t.Item2);
 			Input.Feed(null);
 		}
