@@ -98,7 +98,7 @@ public static class MenuScene
 		title.AddComponent<QuitOnBack>();
 	}
 
-	// Where a menu button is on the screen, in pixels.
+	// Where a GUI texture (a menu or HUD button) is on the screen, in pixels.
 	public static Vector2 Button(string name)
 	{
 		var p = GameObject.Find(name).transform.position;

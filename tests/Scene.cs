@@ -128,9 +128,5 @@ static class Scene
 		return Time.time;
 	}
 
-	public static void TapGui(string name)
-	{
-		var p = GameObject.Find(name).transform.position;
-		Engine.Tap(new Vector2(p.x * Screen.width, p.y * Screen.height));
-	}
+	public static void TapGui(string name) { Engine.Tap(MenuScene.Button(name)); }
 }
