@@ -58,6 +58,7 @@ public class Opening : MonoBehaviour
 		// doneReturn makes sure the opening coroutine starts only once after openingStart is set.
 		if(OpeningVar.openingStart)
 		{
+			OpeningVar.openingStart = false;
 			StartCoroutine(StartTheOpening());
 			doneReturn = true;
 		}

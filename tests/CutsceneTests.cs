@@ -63,24 +63,26 @@ public class CutsceneTests
 		Assert.Equal(1, Count("Sound music plays"));
 	}
 
+	// The credits level's own objects: the rising stats panel, its prompt and what a tap goes on with.
+	static void Credits()
+	{
+		var stats = Scene.Make("PlayerStats", Vector3.zero, typeof(SM_moveThis));
+		stats.GetComponent<SM_moveThis>().translationSpeedY = 1;
+		Scene.Tappable("Continue", new Vector3(0, 0, 3), typeof(DoSomethingScript)).tag = "ActionObject";
+		var credits = Scene.Make("CreditsRoll", Vector3.zero, typeof(Opening)).GetComponent<Opening>();
+		credits.credits = true;
+		credits.digging = Scene.Make("Digging", Vector3.zero, typeof(AudioSource));
+		credits.playerStats = stats;
+		credits.tapToCont = Scene.Gui("TapToContinue", 0.5f, 0.1f).guiTexture;
+	}
+
 	[Fact]
 	public void TheCreditsWaitForTapsAndEndByTheCoinsSpent()
 	{
 		foreach (var spent in new[] { 3, 10 })
 		{
-			GameObject stats = null, prompt = null;
-			Scene.Level("Credits", () =>
-			{
-				stats = Scene.Make("PlayerStats", Vector3.zero, typeof(SM_moveThis));
-				stats.GetComponent<SM_moveThis>().translationSpeedY = 1;
-				prompt = Scene.Gui("TapToContinue", 0.5f, 0.1f);
-				Scene.Tappable("Continue", new Vector3(0, 0, 3), typeof(DoSomethingScript)).tag = "ActionObject";
-				var credits = Scene.Make("CreditsRoll", Vector3.zero, typeof(Opening)).GetComponent<Opening>();
-				credits.credits = true;
-				credits.digging = Scene.Make("Digging", Vector3.zero, typeof(AudioSource));
-				credits.playerStats = stats;
-				credits.tapToCont = prompt.guiTexture;
-			});
+			Scene.Level("Credits", Credits);
+			GameObject stats = GameObject.Find("PlayerStats"), prompt = GameObject.Find("TapToContinue");
 			CollectableCoins.coinsSpent = spent;
 			Scene.Tap("Continue");
 			Assert.InRange(Scene.Until(() => prompt.guiTexture.enabled), 4.3f, 4.4f);
@@ -98,6 +100,32 @@ public class CutsceneTests
 			Assert.True(GameObject.Find("Camera").GetComponent<CameraFade>().alpha > 0);
 			Assert.Empty(Engine.errors);
 		}
+	}
+
+	[Fact]
+	public void TheCreditsRunOnceAfterTheOpeningOfTheSameSession()
+	{
+		Scene.Level("Graveyard_Opening", () =>
+		{
+			Scene.Make("Trigger", Vector3.zero, typeof(OpeningVar));
+			var opening = Scene.Make("Opening", Vector3.zero, typeof(Opening)).GetComponent<Opening>();
+			opening.music = Scene.Make("music", Vector3.zero, typeof(AudioSource));
+			opening.digging = Scene.Make("digging", Vector3.zero, typeof(AudioSource));
+		});
+		GameObject.Find("Trigger").SendMessage("SetVarOn");
+		Engine.Step();
+		Assert.Equal(1, Count("Sound digging plays"));
+		Engine.levels["Credits"] = () => { Scene.Hud(); Credits(); };
+		Engine.LoadLevel("Credits");
+		var prompt = GameObject.Find("TapToContinue").guiTexture;
+		for (var stop = 0; stop < 2; stop++)
+		{
+			Scene.Until(() => prompt.enabled);
+			Scene.Tap("Continue");
+			Assert.False(prompt.enabled);
+		}
+		Assert.Equal(1, Count("Sound Digging plays"));
+		Assert.Single(Engine.log, "LoadLevelAsync Menu");
 	}
 
 	// Each intro blocks touches and takes the main camera while it runs, then hands both back the
