@@ -14,6 +14,14 @@ public class WhichBowl : MonoBehaviour
 	[System.NonSerialized] public static bool stillAlive = true;
 	[System.NonSerialized] public static bool dontTurnOnColliderForSword;
 
+	// The item in hand names the bowl, Water giving StandWater. It is taken while the item is
+	// selected, because using it clears the selection before the stand's DoSomething reads it.
+	void Update()
+	{
+		if (ItemSelect.showItemName)
+			bowlName = "Stand" + ItemSelect.itemName;
+	}
+
 	void CheckForWin()
 	{
 		if (currentBowl != bowlNumber || !stillAlive)

@@ -5,16 +5,6 @@ public class InventoryTests
 {
 	static GameObject Inv { get { return GameObject.Find("InventoryCamera"); } }
 
-	static InventoryItemDescription Item(string name)
-	{
-		var go = Scene.Make(name + "_Inv", new Vector3(-300, -300, -300), typeof(InventoryItemDescription));
-		go.AddComponent<Collider>().size = new Vector3(0.8f, 0.8f, 0.8f);
-		go.tag = "Item";
-		var item = go.GetComponent<InventoryItemDescription>();
-		item.itemName = name;
-		return item;
-	}
-
 	static GameObject Action(string name, Vector3 at, params System.Type[] components)
 	{
 		var go = Scene.Tappable(name, at, components);
@@ -92,8 +82,8 @@ public class InventoryTests
 	{
 		Scene.Level("Trunk", () =>
 		{
-			Item("Crowbar").itemDescription = "A bent iron bar.";
-			Item("Rope");
+			Scene.Item("Crowbar").itemDescription = "A bent iron bar.";
+			Scene.Item("Rope");
 		});
 		Engine.Step();
 		Inv.SendMessage("AddToInventory", "Crowbar");
@@ -133,8 +123,8 @@ public class InventoryTests
 		Engine.levels["Garage"] = () =>
 		{
 			Scene.Hud();
-			Item("Rope");
-			Item("Crowbar");
+			Scene.Item("Rope");
+			Scene.Item("Crowbar");
 		};
 		Engine.LoadLevel("Garage");
 		Engine.Step();
@@ -147,7 +137,7 @@ public class InventoryTests
 	{
 		Scene.Level("Garage", () =>
 		{
-			var crowbar = Item("Crowbar");
+			var crowbar = Scene.Item("Crowbar");
 			crowbar.useItemSuccess = "Crate_High";
 			crowbar.useItemSuccessDescription = "The lid comes off.";
 			crowbar.isAnimated = true;
@@ -160,7 +150,7 @@ public class InventoryTests
 			crowbar.useItemSpecialFail = "Door";
 			crowbar.useItemSpecialFailDescription = "It won't budge.";
 			crowbar.useItemFailDescription = "That does nothing.";
-			Item("Plank");
+			Scene.Item("Plank");
 			var crate = Scene.Tappable("Crate_High", new Vector3(0, 0, 3), typeof(Animation), typeof(DoSomethingScript));
 			crate.tag = "ItemUse";
 			crate.GetComponent<DoSomethingScript>().setActiveRec = Off("Lid");
@@ -171,12 +161,7 @@ public class InventoryTests
 		Inv.SendMessage("AddToInventory", "Crowbar");
 		foreach (var target in new[] { "Wall", "Door", "Crate_High" })
 		{
-			Scene.Until(() => GameObject.Find("iGUI").guiTexture.enabled && InventoryItemDescription.tapComplete);
-			Engine.Run(0.4f);
-			Scene.TapGui("iGUI");
-			Engine.Step();
-			Scene.Tap(Inv, "Crowbar_Inv");
-			Engine.Run(0.4f);
+			Scene.Select("Crowbar");
 			Scene.Tap(target);
 			Assert.False(ItemSelect.showItemName);
 			Assert.Contains(target == "Wall" ? "That does nothing." : target == "Door" ? "It won't budge." : "The lid comes off.", GUI.drawn);

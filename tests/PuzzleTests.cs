@@ -245,36 +245,46 @@ public class PuzzleTests
 	[Fact]
 	public void TheBowlStandTakesTheBowlsInOrderUntilTheSwordRestartsIt()
 	{
-		GameObject stand = null, sword = null;
+		GameObject sword = null;
+		var items = new[] { "Water", "Earth", "Fire", "Air", "Sword" };
 		Scene.Level("Cave", () =>
 		{
 			sword = Scene.Make("SwordInStand", new Vector3(0, 50, 0), typeof(Animation));
 			sword.AddComponent<Collider>();
 			sword.SetActive(false);
-			stand = Scene.Make("RockstandFirebowl", new Vector3(0, 50, 0), typeof(DoSomethingScript), typeof(WhichBowl));
+			var stand = Scene.Tappable("RockstandFirebowl", new Vector3(0, 0, 3), typeof(DoSomethingScript), typeof(WhichBowl));
+			stand.tag = "ItemUse";
 			stand.GetComponent<DoSomethingScript>().setActiveRec = sword;
-			Scene.Make("Sword_Inv", Vector3.zero);
+			foreach (var name in items)
+			{
+				var item = Scene.Item(name);
+				item.useItemSuccess = "RockstandFirebowl";
+				item.specialCode = true;
+			}
 		});
 		Engine.Step();
+		foreach (var name in items) GameObject.Find("InventoryCamera").SendMessage("AddToInventory", name);
 		void Place(string bowl)
 		{
-			WhichBowl.bowlName = bowl;
-			stand.SendMessage("DoSomething");
-			Engine.Run(bowl == "StandSword" ? 1.1f : 2.1f);
+			Scene.Select(bowl);
+			Scene.Tap("RockstandFirebowl");
+			Engine.Run(bowl == "Sword" ? 1.1f : 2.1f);
 		}
-		foreach (var bowl in new[] { "StandWater", "StandFire", "StandEarth" }) Place(bowl);
+		foreach (var bowl in new[] { "Water", "Fire" }) Place(bowl);
 		Assert.False(WhichBowl.stillAlive);
 		Assert.Equal(2, WhichBowl.bowlNumber);
-		Place("StandSword");
+		Place("Sword");
 		Assert.True(sword.collider.enabled);
 		Assert.True(WhichBowl.stillAlive);
-		foreach (var bowl in new[] { "StandWater", "StandEarth", "StandFire" }) Place(bowl);
+		Assert.DoesNotContain("Sword", Inventory.items);
+		foreach (var bowl in new[] { "Water", "Earth", "Fire" }) Place(bowl);
 		Assert.False(WhichBowl.dontTurnOnColliderForSword);
-		Place("StandAir");
+		Place("Air");
 		Assert.True(WhichBowl.dontTurnOnColliderForSword);
-		sword.SetActive(true);
-		Place("StandSword");
+		GameObject.Find("InventoryCamera").SendMessage("AddToInventory", "Sword");
+		Place("Sword");
 		Assert.False(sword.collider.enabled);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]

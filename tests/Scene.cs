@@ -129,4 +129,26 @@ static class Scene
 	}
 
 	public static void TapGui(string name) { Engine.Tap(MenuScene.Button(name)); }
+
+	// An inventory item, kept away until it is added to the inventory ("Crowbar" is "Crowbar_Inv").
+	public static InventoryItemDescription Item(string name)
+	{
+		var go = Make(name + "_Inv", new Vector3(-300, -300, -300), typeof(InventoryItemDescription));
+		go.AddComponent<Collider>().size = new Vector3(0.8f, 0.8f, 0.8f);
+		go.tag = "Item";
+		var item = go.GetComponent<InventoryItemDescription>();
+		item.itemName = name;
+		return item;
+	}
+
+	// Opens the inventory once the HUD is back and selects the item, as a player does.
+	public static void Select(string item)
+	{
+		Until(() => GameObject.Find("iGUI").guiTexture.enabled && InventoryItemDescription.tapComplete);
+		Engine.Run(0.4f);
+		TapGui("iGUI");
+		Engine.Step();
+		Tap(GameObject.Find("InventoryCamera"), item + "_Inv");
+		Engine.Run(0.4f);
+	}
 }
