@@ -59,13 +59,16 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void PickingUpACoinRaisesTheCountOnTheIcon()
+	public void PickingUpACoinRaisesTheCountOnTheIconOfEachLevel()
 	{
 		Scene.Level("Graveyard", () =>
 		{
-			var coin = Action("CollectableCoin", new Vector3(0, 0, 3), typeof(AudioSource), typeof(Conversation), typeof(DoSomethingScript));
-			coin.GetComponent<Conversation>().line1 = "m|A coin!";
-			coin.GetComponent<DoSomethingScript>().fxSound = new AudioClip { name = "Chime" };
+			foreach (var x in new[] { -1, 1 })
+			{
+				var coin = Action("CollectableCoin", new Vector3(x, 0, 3), typeof(AudioSource), typeof(Conversation), typeof(DoSomethingScript));
+				coin.GetComponent<Conversation>().line1 = "m|A coin!";
+				coin.GetComponent<DoSomethingScript>().fxSound = new AudioClip { name = "Chime" };
+			}
 			Scene.Make("CollectableCoinIcon", Vector3.zero, typeof(GUIText), typeof(CollectableCoins));
 		});
 		Engine.Step();
@@ -75,6 +78,14 @@ public class InventoryTests
 		Assert.Contains("Sound CollectableCoin plays once Chime", Engine.log);
 		Engine.Step();
 		Assert.Contains("A coin!", GUI.drawn);
+		Scene.Until(() => !Conversation.theresAConvoOn);
+		Engine.Tap(MenuScene.OnScreen(GameObject.Find("Camera"), new Vector3(1, 0, 3)));
+		Assert.Equal("2", GameObject.Find("CollectableCoinIcon").guiText.text);
+
+		Engine.levels["Crypt"] = () => Scene.Make("CollectableCoinIcon", Vector3.zero, typeof(GUIText), typeof(CollectableCoins));
+		Engine.LoadLevel("Crypt");
+		Engine.Step();
+		Assert.Equal("2", GameObject.Find("CollectableCoinIcon").guiText.text);
 	}
 
 	[Fact]
@@ -175,5 +186,32 @@ public class InventoryTests
 		Assert.True(GameObject.Find("Crowbar_Inv").transform.position == new Vector3(-300, -300, -300));
 		Assert.Contains("Sound Camera plays once Creak", Engine.log);
 		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void TheXBesideASelectedItemDropsTheSelection()
+	{
+		Scene.Level("Garage", () =>
+		{
+			var crowbar = Scene.Item("Crowbar");
+			crowbar.useItemSuccess = "Crate";
+			crowbar.useItemSuccessDescription = "The lid comes off.";
+			Scene.Tappable("Crate", new Vector3(0, 0, 3)).tag = "ItemUse";
+		});
+		Engine.Step();
+		Inv.SendMessage("AddToInventory", "Crowbar");
+		Scene.Select("Crowbar");
+		Assert.Contains("Crowbar", GUI.drawn);
+		Assert.False(GameObject.Find("iGUI").guiTexture.enabled);
+		Scene.TapGui("iGUIx");
+		Assert.False(ItemSelect.showItemName);
+		Assert.DoesNotContain("Crowbar", GUI.drawn);
+		Assert.False(GameObject.Find("iGUIx").guiTexture.enabled);
+		Assert.True(GameObject.Find("iGUI").guiTexture.enabled && GameObject.Find("iMenu").guiTexture.enabled);
+		Scene.Tap("Crate");
+		Assert.DoesNotContain("The lid comes off.", GUI.drawn);
+		Scene.Select("Crowbar");
+		Scene.Tap("Crate");
+		Assert.Contains("The lid comes off.", GUI.drawn);
 	}
 }

@@ -243,6 +243,35 @@ public class PuzzleTests
 	}
 
 	[Fact]
+	public void TheCardReaderCloseUpClosesFromItsX()
+	{
+		Scene.Level("Church", () =>
+		{
+			Scene.Tappable("CardReaderNumbers", new Vector3(0, 0, 3), typeof(DoSomethingScript)).tag = "ActionObject";
+			// Tagged as the main camera, so the touch scripts cast their rays from it in the close-up.
+			var puzzleCamera = Scene.Make("PuzzleCamera", new Vector3(0, 50, 0), typeof(Camera));
+			puzzleCamera.tag = "MainCamera";
+			puzzleCamera.camera.enabled = false;
+			Scene.Make("Dust Storm", Vector3.zero, typeof(ParticleEmitter));
+			Scene.Gui("PuzzleGUIx", 0.5f, 0.9f).AddComponent<PuzzleQuit>();
+		});
+		Engine.Step();
+		Scene.Tap("CardReaderNumbers");
+		Assert.True(GameObject.Find("PuzzleCamera").camera.enabled && GameObject.Find("Dust Storm").particleEmitter.emit);
+		Assert.False(GameObject.Find("iMenu").guiTexture.enabled);
+		var x = MenuScene.Button("PuzzleGUIx");
+		Engine.Tap(new Vector2(x.x + 200, x.y));
+		Assert.True(PuzzleQuit.puzzleActive);
+		Scene.TapGui("PuzzleGUIx");
+		Assert.False(PuzzleQuit.puzzleActive);
+		Assert.False(GameObject.Find("PuzzleCamera").camera.enabled || GameObject.Find("Dust Storm").particleEmitter.emit);
+		Assert.True(GameObject.Find("Camera").camera.enabled);
+		Assert.False(GameObject.Find("PuzzleGUIx").guiTexture.enabled);
+		Assert.True(GameObject.Find("iMenu").guiTexture.enabled);
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void TheBowlStandTakesTheBowlsInOrderUntilTheSwordRestartsIt()
 	{
 		GameObject sword = null;

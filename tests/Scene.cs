@@ -63,7 +63,7 @@ static class Scene
 		player.AddComponent<Collider>();
 		Gui("iMenu", 0.05f, 0.9f).guiTexture.enabled = true;
 		Gui("iGUI", 0.95f, 0.9f).guiTexture.enabled = true;
-		Gui("iGUIx", 0.95f, 0.75f);
+		Gui("iGUIx", 0.95f, 0.75f).AddComponent<InvXGUI>();
 		Gui("iInvX", 0.8f, 0.9f);
 		Gui("iSkipDialog", 0.9f, 0.1f);
 		Gui("iGUIQuestion1", 0.5f, 0.2f);
