@@ -47,7 +47,7 @@ public static class MenuScene
 		var optBlock = Box("OptionsBlock", new Vector3(100, 0, 2), new Vector3(20, 20, 0.1f));
 		Box("Return", new Vector3(100, 0, 5), new Vector3(1, 1, 0.1f));
 		Box("DeleteSavedGame", new Vector3(100, -1.5f, 5), new Vector3(1, 1, 0.1f));
-		Make("Slider", new Vector3(100, 1.5f, 5)).AddComponent<Slider>();
+		Box("Slider", new Vector3(100, 1.5f, 5), new Vector3(4, 0.5f, 0.1f)).AddComponent<Slider>();
 		Make("DONTDESTROY", Vector3.zero);
 
 		buttons = Make("Buttons", Vector3.zero, null, false);

@@ -1,5 +1,6 @@
-// The start: loads the title/menu scene, runs the title, taps Options, Return, Achievements,
-// the bat's Egg and Play, and prints what the GUI drew and what the engine logged as it goes.
+// The start: loads the title/menu scene, runs the title, taps Options, the slider, Return,
+// Achievements, the bat's Egg and Play, and prints what the GUI drew and what the engine logged as
+// it goes, and the look sensitivity read and saved.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,8 +18,12 @@ public static class Program
 		Console.WriteLine("Options file: " + Path.Combine(Application.persistentDataPath, "SavedGame.txt"));
 		MenuScene.Load();
 		Play("title", 3.5f);
+		Console.WriteLine("Look sensitivity read: " + Slider.sliderPercent);
 		Tap("Options", MenuScene.Button("ButtonOptions"));
+		var slider = GameObject.Find("Slider").collider.bounds;
+		Tap("Slider at three quarters", MenuScene.OnScreen(MenuScene.optionsCamera, slider.min + new Vector3(slider.size.x * 0.75f, slider.size.y / 2, 0)));
 		Tap("Return", MenuScene.OnScreen(MenuScene.optionsCamera, GameObject.Find("Return").transform.position));
+		Console.WriteLine("Look sensitivity saved: " + File.ReadAllLines(Path.Combine(Application.persistentDataPath, "SavedGame.txt"))[0]);
 		Play("options closed", 1);
 		Tap("Achievements", MenuScene.Button("ButtonAchievements"));
 		Tap("Egg", MenuScene.OnScreen(MenuScene.camera, GameObject.Find("Egg").transform.position));

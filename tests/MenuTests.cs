@@ -41,7 +41,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void FirstStartWritesTheDefaultsAndReturnSavesTheSlider()
+	public void FirstStartWritesTheDefaultsAndReturnSavesWhereTheSliderWasDragged()
 	{
 		Scene.Menu();
 		Engine.Step();
@@ -53,15 +53,32 @@ public class MenuTests
 		Engine.Run(3.1f);
 		Engine.Tap(MenuScene.Button("ButtonOptions"));
 		Engine.Run(0.2f);
-		Slider.sliderPercent = 0.8f;
+		// Where a point along the slider's front shows on the options screen: 0 its left end, 1 its right.
+		var box = GameObject.Find("Slider").collider.bounds;
+		Vector2 Along(float part) { return MenuScene.OnScreen(MenuScene.optionsCamera, new Vector3(box.min.x + box.size.x * part, box.center.y, box.min.z)); }
+		Engine.Step(1 / 60f, new[] { new Touch { phase = TouchPhase.Began, position = Along(0.25f) } });
+		Assert.InRange(Slider.sliderPercent, 0.249f, 0.251f);
+		Engine.Step(1 / 60f, new[] { new Touch { phase = TouchPhase.Moved, position = Along(0.75f) } });
+		Engine.Step(1 / 60f, new[] { new Touch { phase = TouchPhase.Ended, position = Along(0.75f) } });
+		Engine.Tap(Along(1.2f));
+		Assert.InRange(Slider.sliderPercent, 0.749f, 0.751f);
 		Scene.Tap(MenuScene.optionsCamera, "Return");
 		Assert.Contains("Saving Options...", GUI.drawn);
-		Assert.Equal(new[] { "0.8", "0" }, File.ReadAllLines(file));
+		Assert.InRange(float.Parse(File.ReadAllLines(file)[0]), 0.749f, 0.751f);
+		Assert.Equal(Slider.sliderPercent, FirstPersonControl.rotationMultiplier);
 		Assert.True(MenuScene.camera.camera.enabled);
 		Engine.Run(0.2f);
 		Assert.False(OptionsMenu.optionsAreOn);
 		Engine.Run(2);
 		Assert.DoesNotContain("Saving Options...", GUI.drawn);
+
+		var saved = Slider.sliderPercent;
+		var folder = Application.persistentDataPath;
+		Scene.Menu();
+		Application.persistentDataPath = folder;
+		Engine.Step();
+		Assert.Equal(saved, Slider.sliderPercent);
+		Assert.Equal(saved, FirstPersonControl.rotationMultiplier);
 	}
 
 	[Fact]

@@ -35,6 +35,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Vector3 size = Vector3.one;
+		public Bounds bounds { get { return new Bounds(transform.position, size); } }
 
 		internal float Intersect(Ray ray)
 		{
