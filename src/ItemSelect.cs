@@ -50,7 +50,7 @@ void Awake()
 
 	void Update()
 	{
-		if (!Inventory.inventoryToggled) return;
+		if (!Inventory.inventoryToggled) { flagFirstFrame = true; return; }
 		
 		// The frame on which the inventory opens is skipped, so the touch that opened it cannot
 		// also select an item.

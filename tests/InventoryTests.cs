@@ -121,8 +121,12 @@ public class InventoryTests
 		Scene.TapGui("iGUI");
 		Assert.False(Inventory.inventoryToggled);
 		Engine.Run(0.3f);
+		// The touch that opens it again lands on an item lying under the button; it selects nothing.
+		var ray = Inv.camera.ScreenPointToRay(MenuScene.Button("iGUI"));
+		GameObject.Find("Crowbar_Inv").transform.position = ray.origin + ray.direction * 4;
 		Scene.TapGui("iGUI");
 		Assert.True(Inventory.inventoryToggled);
+		Assert.Equal("", ItemSelect.itemName);
 		Engine.Step();
 		Scene.Tap(Inv, "Rope_Inv");
 		Assert.Equal("Rope", ItemSelect.itemName);
