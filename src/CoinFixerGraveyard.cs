@@ -16,7 +16,8 @@ public class CoinFixerGraveyard : MonoBehaviour {
 	/// Repeats the check after a save loads, since restored objects may bring the coin back.
 	/// </summary>
 	public virtual void OnDeserialized() {
-		if (CollectableCoins.coinTotal == 1) {
+		// A save may bring the coin back already off, and Find skips inactive objects.
+		if (CollectableCoins.coinTotal == 1 && GameObject.Find("CollectableCoin")) {
 			GameObject.Find("CollectableCoin").SetActive(false);
 		}
 	}

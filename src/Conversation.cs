@@ -397,13 +397,12 @@ public class Conversation : MonoBehaviour
 	
 	void RotateTowards(GameObject charToLook) {
 		Vector3 target = charToLook.transform.position;
-		// This also moves the character itself to height 0, not just its look target.
+		// Only the look target is at height 0; the character itself stays where it stands.
 		target.y = 0;
-		charToLook.transform.position = target;
 		Vector3 relativePos = GameObject.Find("Player").transform.position;
 		relativePos.y = 0;
 		float speed = 1;
-		Quaternion rotation = Quaternion.LookRotation(relativePos - charToLook.transform.position);
+		Quaternion rotation = Quaternion.LookRotation(relativePos - target);
 		// The turn is partial each frame, one unit of speed times frame time.
 		charToLook.transform.rotation = Quaternion.Slerp(charToLook.transform.rotation, rotation, speed * Time.deltaTime);
 	}

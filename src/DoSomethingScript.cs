@@ -197,7 +197,7 @@ public class DoSomethingScript : MonoBehaviour
             // this branch ran again.
             GameObject.Find("AttackCamera").SetActive(false);
             GameObject.Find("Flashlight").light.enabled = true;
-            GameObject.Find("LampCage").light.enabled = false;
+            GameObject.Find("LampCage").light.enabled = true;
             GameObject.Find("ExitForest").collider.enabled = true;
         }
         else if (text == "CollectableCoin")
